@@ -562,7 +562,7 @@ namespace WinApp
             {
                 if (childNode.Text == "*")
                 {
-                    tvSP.Nodes.Remove(childNode);
+                    childNode.Remove();
                 }
 
             }
