@@ -100,7 +100,7 @@ namespace WinApp.Tests
             File.WriteAllText(Path.Combine(share, "Docs/Sub/b.txt"), "second");
             Form2 form = LoadSite();
             GSPTreeNode docs = (GSPTreeNode)FileShareTests.LoadShare(form, share).Nodes[0];
-            string logFile = Path.Combine(Environment.CurrentDirectory, "GSPMigrator.log");
+            string logFile = Path.Combine(Environment.CurrentDirectory, Common.BaseForm.LogFileName);
             File.Delete(logFile);
 
             // The drop as tvSP_DragDrop makes it, then the migration as SPBackgroundWorker runs it.
