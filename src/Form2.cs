@@ -68,8 +68,9 @@ namespace WinApp
                     p = tv.GetNodeAt(e.X, e.Y) as GSPTreeNode;
                     tv.SelectedNode = p;
 
-                    //The node has been pressed, initiate drag.
-                    tv.DoDragDrop(p.Clone(), DragDropEffects.Copy);
+                    //The node has been pressed, initiate drag; a press beside the nodes starts none.
+                    if (p != null)
+                        tv.DoDragDrop(p.Clone(), DragDropEffects.Copy);
                 }
             }
             catch (Exception ex)
@@ -107,8 +108,9 @@ namespace WinApp
 
             GSPTreeNode node = tv.GetNodeAt(fp) as GSPTreeNode;
             GSPTreeNode newNode = e.Data.GetData(typeof(GSPTreeNode)) as GSPTreeNode;
-            // A drop outside any node, or of data that is not a tree node, does nothing.
-            if (node == null || newNode == null)
+            // A drop outside any node, of data that is not a tree node, or while a migration still
+            // runs does nothing.
+            if (node == null || newNode == null || SPBackgroundWorker.IsBusy)
                 return;
             // The target's existing children, including any "*" placeholder, are dropped so the
             // dragged subtree becomes its only child, and the dropped nodes' FullPath then runs
@@ -255,6 +257,8 @@ namespace WinApp
                     GSPTreeNode root = new GSPTreeNode(tbRootDir.Text);
                     root.ImageIndex = 4;
                     root.SelectedImageIndex = 4;
+                    // Like every folder node, the root carries its path, so it can be migrated too.
+                    root.Tag = tbRootDir.Text;
                     //To add root node to the file share tree
                     tvFS.Nodes.Add(root);
 
@@ -431,8 +435,9 @@ namespace WinApp
                     }
 
                 }
-                catch (ApplicationException)
+                catch (ApplicationException ex)
                 {
+                    WriteLog(LogLevel.Error, "SPException1: " + newNode.Tag.ToString() + "Details: " + ex.Message);
                 }
 
                 //To call recursively the child nodes
@@ -484,13 +489,17 @@ namespace WinApp
                                 + newNode.Tag.ToString().Split(GSPConstants.TreeView.TreeViewDelimiter, StringSplitOptions.None)[1] + " Details: " + result);
                         }
                     }
-                    catch (GSPMigratorCore.Misc.GSPException)
+                    catch (GSPMigratorCore.Misc.GSPException ex)
                     {
+                        WriteLog(LogLevel.Error, "SPException2: "
+                            + newNode.Tag.ToString().Split(GSPConstants.TreeView.TreeViewDelimiter, StringSplitOptions.None)[1] + " Details: " + ex.Message);
                     }
 
                 }
-                catch (ApplicationException)
+                catch (ApplicationException ex)
                 {
+                    WriteLog(LogLevel.Error, "SPException2: "
+                        + newNode.Tag.ToString().Split(GSPConstants.TreeView.TreeViewDelimiter, StringSplitOptions.None)[1] + " Details: " + ex.Message);
                 }
             }
         }
@@ -516,7 +525,8 @@ namespace WinApp
         /// <param name="e"></param>
         private void SPBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            MessageBox.Show("Migration complete!");
+            // A migration that failed shows its error instead.
+            MessageBox.Show(e.Error == null ? "Migration complete!" : e.Error.Message);
         }
         #endregion
 
@@ -534,7 +544,7 @@ namespace WinApp
                 tbSPAccount.Text,
                 tbSPPassword.Text,
                 tbSPDomain.Text,
-                false);
+                rbFBA.Checked);
 
             // Folder and library nodes are reset to one placeholder on every expand, so their
             // contents are reloaded from the server each time; a dropped share folder (index 1)

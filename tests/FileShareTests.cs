@@ -13,16 +13,17 @@ namespace WinApp.Tests
     public class FileShareTests
     {
         /// <summary>
-        /// Lists a share root into the left tree, as FSBackgroundWorker does once signed on.
+        /// Types the share root and presses Load, then waits for the listing.
         /// </summary>
         public static GSPTreeNode LoadShare(Form2 form, string root)
         {
             TreeView tvFS = Harness.Field<TreeView>(form, "tvFS");
             IntPtr handle = tvFS.Handle;
-            GSPTreeNode rootNode = new GSPTreeNode(root);
-            tvFS.Nodes.Add(rootNode);
-            Harness.Call(form, "RecurseFS", rootNode);
-            return rootNode;
+            Harness.Field<TextBox>(form, "tbRootDir").Text = root;
+            BackgroundWorker worker = Harness.QuietWorker(form, "FSBackgroundWorker");
+            Harness.Call(form, "btnLoadFS_Click", form, EventArgs.Empty);
+            Harness.WaitFor(worker);
+            return (GSPTreeNode)tvFS.Nodes[0];
         }
 
         [Fact]

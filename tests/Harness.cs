@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -43,6 +44,29 @@ namespace WinApp.Tests
             catch (TargetInvocationException ex)
             {
                 throw ex.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// One of the form's workers with its completion handler, which shows a message box, taken
+        /// off.
+        /// </summary>
+        public static BackgroundWorker QuietWorker(Form2 form, string name)
+        {
+            BackgroundWorker worker = Field<BackgroundWorker>(form, name);
+            worker.RunWorkerCompleted -= (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(
+                typeof(RunWorkerCompletedEventHandler), form, name + "_RunWorkerCompleted");
+            return worker;
+        }
+
+        /// <summary>
+        /// Handles the window's messages, which the worker's calls wait on, until it is done.
+        /// </summary>
+        public static void WaitFor(BackgroundWorker worker)
+        {
+            while (worker.IsBusy)
+            {
+                Application.DoEvents();
             }
         }
 

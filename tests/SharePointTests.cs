@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -69,6 +71,17 @@ namespace WinApp.Tests
             return Harness.Field<TreeView>(form, "tvSP").Nodes[0].Nodes[0];
         }
 
+        /// <summary>
+        /// Drops a share node on a node of the SharePoint tree, where a drag with the mouse ends.
+        /// </summary>
+        private static void Drop(Form2 form, TreeNode dragged, TreeNode target)
+        {
+            TreeView tvSP = Harness.Field<TreeView>(form, "tvSP");
+            Point screen = tvSP.PointToScreen(new Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+            Harness.Call(form, "tvSP_DragDrop", tvSP, new DragEventArgs(new DataObject(dragged.Clone()),
+                0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
         [Fact]
         public void LoadShowsTheLibrariesButTheHiddenOnes()
         {
@@ -81,7 +94,8 @@ namespace WinApp.Tests
         [Fact]
         public void ExpandingALibraryShowsItsFoldersAndFiles()
         {
-            TreeNode library = Library(LoadSite());
+            Form2 form = LoadSite();
+            TreeNode library = Library(form);
             library.Expand();
 
             Assert.Equal(2, library.Nodes.Count);
@@ -89,34 +103,50 @@ namespace WinApp.Tests
             Assert.Equal(1, library.Nodes[0].ImageIndex);
             Assert.Equal("readme.txt", library.Nodes[1].Text);
             Assert.Equal(0, library.Nodes[1].ImageIndex);
+
+            // On a form-based site, expanding signs in through the login service as Load does.
+            Harness.Field<RadioButton>(form, "rbFBA").Checked = true;
+            library.Collapse();
+            TextWriter console = Console.Out;
+            StringWriter requests = new StringWriter();
+            Console.SetOut(requests);
+            library.Expand();
+            Console.SetOut(console);
+            Assert.Contains("Authentication.asmx Login jdoe", requests.ToString());
         }
 
         [Fact]
-        public void MigratingAShareFolderCreatesItsFoldersAndUploadsItsFiles()
+        public void MigratingTheShareRootCreatesItsFoldersAndUploadsItsFiles()
         {
             string share = Harness.NewFolder();
             Directory.CreateDirectory(Path.Combine(share, "Docs/Sub"));
             File.WriteAllText(Path.Combine(share, "Docs/a.txt"), "first");
             File.WriteAllText(Path.Combine(share, "Docs/Sub/b.txt"), "second");
+            string gone = Path.Combine(share, "gone.txt");
+            File.WriteAllText(gone, "removed after loading");
             Form2 form = LoadSite();
-            GSPTreeNode docs = (GSPTreeNode)FileShareTests.LoadShare(form, share).Nodes[0];
+            // A root typed relative to the working folder is a single folder name on the site.
+            Environment.CurrentDirectory = Path.GetDirectoryName(share);
+            GSPTreeNode root = FileShareTests.LoadShare(form, Path.GetFileName(share));
+            File.Delete(gone);
             string logFile = Path.Combine(Environment.CurrentDirectory, Common.BaseForm.LogFileName);
             File.Delete(logFile);
+            BackgroundWorker worker = Harness.QuietWorker(form, "SPBackgroundWorker");
+            Library(form).Expand();
+            TreeNode existing = Library(form).Nodes[0];
 
-            // The drop as tvSP_DragDrop makes it, then the migration as SPBackgroundWorker runs it.
-            GSPTreeNode target = (GSPTreeNode)Library(form);
-            GSPTreeNode dropped = (GSPTreeNode)docs.Clone();
-            target.Nodes.Clear();
-            target.Nodes.Add(dropped);
-            Harness.Call(form, "RecursiveNodeCall", target, dropped);
+            Drop(form, root, existing);
+            // A second drop while that migration runs is ignored.
+            Drop(form, root.Nodes[1], existing);
+            Harness.WaitFor(worker);
 
-            string library = Path.Combine(site.DataFolder, "Shared Documents");
+            string library = Path.Combine(site.DataFolder, "Shared Documents/Existing", Path.GetFileName(share));
             Assert.Equal("first", File.ReadAllText(Path.Combine(library, "Docs/a.txt")));
             Assert.Equal("second", File.ReadAllText(Path.Combine(library, "Docs/Sub/b.txt")));
-            string log = File.ReadAllText(logFile);
-            Assert.Contains("Info: Create folder success", log);
-            Assert.Contains("Upload file success", log);
-            Assert.DoesNotContain("Error", log);
+            string[] log = File.ReadAllLines(logFile);
+            Assert.Contains(log, line => line.Contains("Info: Create folder success"));
+            Assert.Contains(log, line => line.Contains("Upload file success"));
+            Assert.Contains("SPException2: " + gone, Assert.Single(log, line => line.Contains("Error")));
         }
 
         [Fact]
