@@ -496,10 +496,8 @@ namespace WinApp
                     }
 
                 }
-                catch (ApplicationException ex)
+                catch (ApplicationException)
                 {
-                    WriteLog(LogLevel.Error, "SPException2: "
-                        + newNode.Tag.ToString().Split(GSPConstants.TreeView.TreeViewDelimiter, StringSplitOptions.None)[1] + " Details: " + ex.Message);
                 }
             }
         }
