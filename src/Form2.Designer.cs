@@ -37,7 +37,7 @@ namespace WinApp
             this.btnLoadFS = new System.Windows.Forms.Button();
             this.cbException = new System.Windows.Forms.CheckBox();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
-            this.cBoxReplace = new System.Windows.Forms.Label();
+            this.lblReplaceChar = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.tbFSPassword = new System.Windows.Forms.TextBox();
             this.label7 = new System.Windows.Forms.Label();
@@ -148,7 +148,7 @@ namespace WinApp
             // 
             // groupBox3
             // 
-            this.groupBox3.Controls.Add(this.cBoxReplace);
+            this.groupBox3.Controls.Add(this.lblReplaceChar);
             this.groupBox3.Controls.Add(this.label2);
             this.groupBox3.Controls.Add(this.btnLoadFS);
             this.groupBox3.Controls.Add(this.tbFSPassword);
@@ -167,15 +167,15 @@ namespace WinApp
             this.groupBox3.TabStop = false;
             this.groupBox3.Text = "File server";
             // 
-            // cBoxReplace
+            // lblReplaceChar
             // 
-            this.cBoxReplace.AutoSize = true;
-            this.cBoxReplace.Location = new System.Drawing.Point(316, 120);
-            this.cBoxReplace.Name = "cBoxReplace";
-            this.cBoxReplace.Size = new System.Drawing.Size(13, 13);
-            this.cBoxReplace.TabIndex = 39;
-            this.cBoxReplace.Text = "_";
-            this.cBoxReplace.Visible = false;
+            this.lblReplaceChar.AutoSize = true;
+            this.lblReplaceChar.Location = new System.Drawing.Point(316, 120);
+            this.lblReplaceChar.Name = "lblReplaceChar";
+            this.lblReplaceChar.Size = new System.Drawing.Size(13, 13);
+            this.lblReplaceChar.TabIndex = 39;
+            this.lblReplaceChar.Text = "_";
+            this.lblReplaceChar.Visible = false;
             // 
             // label2
             // 
@@ -435,7 +435,7 @@ namespace WinApp
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox tbSPPassword;
         private System.Windows.Forms.GroupBox groupBox5;
-        private System.Windows.Forms.Label cBoxReplace;
+        private System.Windows.Forms.Label lblReplaceChar;
         private System.ComponentModel.BackgroundWorker FSBackgroundWorker;
         private System.ComponentModel.BackgroundWorker SPBackgroundWorker;
     }

@@ -286,7 +286,7 @@ namespace WinApp
         /// </summary>
         /// <param name="parentNode"></param>
         /// <param name="childNode"></param>
-        public void Add1(GSPTreeNode parentNode, GSPTreeNode childNode)
+        public void AddChildNode(GSPTreeNode parentNode, GSPTreeNode childNode)
         {
             parentNode.Nodes.Add(childNode);
         }
@@ -326,7 +326,7 @@ namespace WinApp
                         childNode.ToolTipText = childNode.Tag.ToString();
 
                         //To add file node to the current directory node
-                        tvFS.Invoke(new Add(Add1), new object[] { node, childNode });
+                        tvFS.Invoke(new Add(AddChildNode), new object[] { node, childNode });
                     }
                     catch (PathTooLongException)
                     {
@@ -354,7 +354,7 @@ namespace WinApp
                         childNode.ToolTipText = childNode.Tag.ToString();
 
                         //To add child node to the current directory node
-                        tvFS.Invoke(new Add(Add1), new object[] { node, childNode });
+                        tvFS.Invoke(new Add(AddChildNode), new object[] { node, childNode });
                     }
                     catch (PathTooLongException)
                     {
@@ -415,7 +415,7 @@ namespace WinApp
                 try
                 {
                     //To replace invalid SharePoint chars within folder taxonomy
-                    sFolderTaxonomy = GSPReplacer.GetSharePointFriendlyName(sFolderTaxonomy, tbSPUrl.Text.Length, 128, cBoxReplace.Text);
+                    sFolderTaxonomy = GSPReplacer.GetSharePointFriendlyName(sFolderTaxonomy, tbSPUrl.Text.Length, 128, lblReplaceChar.Text);
                     //To create folder chunk or folder that didn't exist at SharePoint
                     string result = wsh.CreateFolder(sFolderTaxonomy);
                     // Results are matched as exact strings; "<Result/>" is the only one logged as
@@ -453,7 +453,7 @@ namespace WinApp
             {
                 //To get the filename of the file node
                 string sFilename = newNode.Text;
-                sFilename = GSPReplacer.GetSharePointFriendlyName(sFilename, tbSPUrl.Text.Length, 128, cBoxReplace.Text);
+                sFilename = GSPReplacer.GetSharePointFriendlyName(sFilename, tbSPUrl.Text.Length, 128, lblReplaceChar.Text);
 
                 string sFolderTaxonomy;
                 sFolderTaxonomy =
@@ -464,7 +464,7 @@ namespace WinApp
                     + sFilename, "");
 
                 sFolderTaxonomy =
-                    GSPReplacer.GetSharePointFriendlyName(sFolderTaxonomy, tbSPUrl.Text.Length, 128, cBoxReplace.Text);
+                    GSPReplacer.GetSharePointFriendlyName(sFolderTaxonomy, tbSPUrl.Text.Length, 128, lblReplaceChar.Text);
 
                 string fullPath = GSPReplacer.ReplaceDoubleSlashes(newNode.FullPath);
                 // No separator is added between the URL and the taxonomy, so the upload URL is the
