@@ -57,21 +57,16 @@ namespace WinApp
         private void tvFS_MouseDown(object sender, MouseEventArgs e)
         {
             TreeView tv = (TreeView)sender;
-            TreeNode p = new GSPTreeNode();
 
             try
             {
                 //To start drag/drop operation.
-                if (p != null)
-                {
-                    tv = (TreeView)sender;
-                    p = tv.GetNodeAt(e.X, e.Y) as GSPTreeNode;
-                    tv.SelectedNode = p;
+                TreeNode p = tv.GetNodeAt(e.X, e.Y) as GSPTreeNode;
+                tv.SelectedNode = p;
 
-                    //The node has been pressed, initiate drag; a press beside the nodes starts none.
-                    if (p != null)
-                        tv.DoDragDrop(p.Clone(), DragDropEffects.Copy);
-                }
+                //The node has been pressed, initiate drag; a press beside the nodes starts none.
+                if (p != null)
+                    tv.DoDragDrop(p.Clone(), DragDropEffects.Copy);
             }
             catch (Exception ex)
             {
@@ -103,7 +98,6 @@ namespace WinApp
             //The mouse locations are relative to the screen, so they must be
             //converted to client coordinates.
             Point fp = new Point(e.X, e.Y);
-            // Drag coordinates are screen-based and GetNodeAt needs client coordinates.
             fp = tv.PointToClient(fp);
 
             GSPTreeNode node = tv.GetNodeAt(fp) as GSPTreeNode;
@@ -143,7 +137,7 @@ namespace WinApp
                 //Convert mouse position to tree view client coordinates. 
                 p = tv.PointToClient(p);
 
-                //'Obtain the node below the mouse, this may be null if not over a node.
+                //Obtain the node below the mouse, this may be null if not over a node.
                 GSPTreeNode node = tv.GetNodeAt(p) as GSPTreeNode;
                 if (node != null)
                 {
@@ -221,7 +215,7 @@ namespace WinApp
                 }
             }
             // Expanding the site node runs expandSP with index 3, which loads nothing.
-            tvSP.Nodes[0].Expand();
+            site.Expand();
         }
         #endregion
 
@@ -422,8 +416,7 @@ namespace WinApp
                     // success.
                     if ("<Result/>".Equals(result))
                     {
-                        string sFilename = newNode.FullPath;
-                        WriteLog(LogLevel.Info, string.Format("Info: Create folder success: {0}", sFilename));
+                        WriteLog(LogLevel.Info, string.Format("Info: Create folder success: {0}", newNode.FullPath));
                     }
                     else if ("<Error ID=\"13\">AlreadyExists</Error>".Equals(result))
                     {
@@ -489,7 +482,7 @@ namespace WinApp
                                 + newNode.Tag.ToString().Split(GSPConstants.TreeView.TreeViewDelimiter, StringSplitOptions.None)[1] + " Details: " + result);
                         }
                     }
-                    catch (GSPMigratorCore.Misc.GSPException ex)
+                    catch (GSPException ex)
                     {
                         WriteLog(LogLevel.Error, "SPException2: "
                             + newNode.Tag.ToString().Split(GSPConstants.TreeView.TreeViewDelimiter, StringSplitOptions.None)[1] + " Details: " + ex.Message);
@@ -580,8 +573,8 @@ namespace WinApp
             //is not site level node
             if (node.ImageIndex != 3)
             {
-                List<GSPFolder> listGSPFolder = new List<GSPFolder>();
-                List<GSPListItem> listGSPListItem = new List<GSPListItem>();
+                List<GSPFolder> listGSPFolder;
+                List<GSPListItem> listGSPListItem;
 
                 string sFolderTaxonomy;
                 string sDocLibName;
